@@ -1,0 +1,20 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Net;
+using Microsoft.Xna.Framework.Storage;
+using Microsoft.Xna.Framework.Audio;
+
+namespace OffenseDefense
+{
+    /// <summary>
+    /// Values are distinct codes, not flags; the combined case is 4, not 1 | 2.
+    /// </summary>
+    enum BuildingAction
+    {
+        None = 0,
+        SelfDestruct = 1,
+        KillEnemy = 0x2,
+        BothSelfDestructAndKillEnemy = 4
+    }
+}

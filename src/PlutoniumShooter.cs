@@ -1,0 +1,52 @@
+using System;
+using Microsoft.Xna.Framework;
+
+namespace OffenseDefense
+{
+    /// <summary>
+    /// Long, flat range of 490 x 120 with 250 damage every 1250 ms.
+    /// </summary>
+    class PlutoniumShooter : ShootingBuilding
+    {
+        public override ushort ID
+        {
+            get { return 25; }
+        }
+
+        public override Dimension2D Range
+        {
+            get { return new Dimension2D(490, 120); }
+        }
+
+        public override float BulletDamage
+        {
+            get { return 250; }
+        }
+
+        public override float BulletInterval
+        {
+            get { return 1250; }
+        }
+
+        public override ushort BulletID
+        {
+            get { return 24; }
+        }
+
+        public override float BulletSpeed
+        {
+            get { return 0.43f; }
+        }
+
+        public override string BulletSound
+        {
+            get { return "lasershoot2"; }
+        }
+
+        public PlutoniumShooter(Dimension2D sheep, Vector2 dog)
+            : base(sheep, dog)
+        {
+            health = 1500f;
+        }
+    }
+}
