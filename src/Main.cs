@@ -258,7 +258,7 @@ namespace OffenseDefense
 			string dir = "Screenshots";
 			// Names have minute precision, so several screenshots in the same minute would share
 			// one name.
-			string fn = dir + @"\screenshot_" + d.Day + "-" + d.Month + "-" + d.Year + "__" + d.Hour + "-" + d.Minute + "___" + ".png";
+			string fn = Path.Combine(dir, "screenshot_") + d.Day + "-" + d.Month + "-" + d.Year + "__" + d.Hour + "-" + d.Minute + "___" + ".png";
 
 			if (!Directory.Exists(dir))
 				Directory.CreateDirectory(dir);
