@@ -608,7 +608,7 @@ namespace OffenseDefense
                         {
                             remNot = true;
                         }
-                        else if (enemys[i].pos.X + enemys[i].width == buildings[enemys[i].target].pos.X && enemys[i].pos.Y + enemys[i].width > buildings[enemys[i].target].pos.Y && enemys[i].pos.Y < buildings[enemys[i].target].pos.Y + buildings[enemys[i].target].height)
+                        else if (enemys[i].pos.X + enemys[i].width == buildings[enemys[i].target].pos.X && enemys[i].pos.Y + enemys[i].height > buildings[enemys[i].target].pos.Y && enemys[i].pos.Y < buildings[enemys[i].target].pos.Y + buildings[enemys[i].target].height)
                         {
                             if (enemys[i].lastAttackTime >= enemys[i].AttackInterval)
                             {

@@ -217,7 +217,8 @@ namespace OffenseDefense.Tests
 
             s = Play.EmptyMatch();
             var rock = Play.Build<Rock>(s, 300, 200);
-            var farmer = Play.Spawn<Farmer>(s, 250, 210);
+            // Only its lower part meets the rock.
+            var farmer = Play.Spawn<Farmer>(s, 250, 175);
             for (int i = 0; i < 50; i++)
                 Play.Step(s, 100);
             Assert.True(farmer.isAttacking);
