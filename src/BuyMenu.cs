@@ -36,7 +36,7 @@ namespace OffenseDefense
 		public BuyMenu(GraphicsDevice dev)
 		{
 			back = new Button(dev, Color.DarkRed, Color.White, new Vector2(700, 16), "Back", 8, 80, "Return to game(it's still going on, thought)", 22, false);
-			uHealth = new Button(dev, Color.Red, Color.White, new Vector2(20, 40), "Upgrade health", 5, 200, "Upgrade the headquarters's health by 100.\nCurrently: 100\nCost: 10", 22, false);
+			uHealth = new Button(dev, Color.Red, Color.White, new Vector2(20, 40), "Upgrade health", 5, 200, "Upgrade the headquarters's health by 100.\nCurrently: 100\nCost: 25", 22, false);
 			uExtraGunman = new Button(dev, Color.Blue, Color.White, new Vector2(20, 70), "Add gunman", 5, 200, "Add another gunman to the headquarter.\nCurrently: 0\nCost: " + cuExtraGunman, 22, false);
 			uRepair = new Button(dev, Color.Red, Color.White, new Vector2(20, 100), "Repair", 5, 200, "OH GOSH SOMETHING WENT TERRIBLY WRONG!\nYou shouldn't be able to see this, :p", 22, false);
 			uRepairMan = new Button(dev, Color.Green, Color.Black, new Vector2(20, 130), "Repair guy", 5, 200, "A guy that repairs your base!\nCurrently: 0\nCost: " + cuRepairMan, 22, false);

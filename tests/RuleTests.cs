@@ -107,24 +107,33 @@ namespace OffenseDefense.Tests
         });
 
         [Fact]
-        public void StorePricesStepUp() => Play.Run(() =>
+        public void StorePricesStepUpAndMatchTheirTooltips() => Play.Run(() =>
         {
             var s = Play.EmptyMatch();
             var hq = Play.Hq(s);
+            var menu = Play.Get<BuyMenu>(s, "bmenu");
             Play.Click(s, 740, 25);
             s.money = 100000;
-            Func<int, int, ulong> buy = (x, y) =>
+            Func<string, ulong> buy = name =>
             {
+                var button = Play.Get<Button>(menu, name);
+                string shown = button.toolTipText.Substring(button.toolTipText.LastIndexOf(' ') + 1);
                 ulong before = s.money;
-                Play.Click(s, x, y);
+                Play.Click(s, (int)button.Position.X + 5, (int)button.Position.Y + 5);
+                if (s.money != before)
+                    Assert.Equal(shown, (before - s.money).ToString());
                 return before - s.money;
             };
 
-            Assert.Equal(Enumerable.Repeat(500ul, 10).Append(750ul), Enumerable.Range(0, 11).Select(i => buy(25, 75)));
-            Assert.Equal(new ulong[] { 100, 105, 110, 115, 120, 125, 155, 190 }, Enumerable.Range(0, 8).Select(i => buy(25, 405)));
-            Assert.Equal(new ulong[] { 100, 100, 100, 100, 100, 0 }, Enumerable.Range(0, 6).Select(i => buy(255, 45)));
+            Assert.Equal(new ulong[] { 25, 35, 50, 70 }, Enumerable.Range(0, 4).Select(i => buy("uHealth")));
+            Assert.Equal(Enumerable.Repeat(500ul, 10).Append(750ul), Enumerable.Range(0, 11).Select(i => buy("uExtraGunman")));
+            Assert.Equal(new ulong[] { 100, 105, 110, 115, 120, 125, 155, 190 }, Enumerable.Range(0, 8).Select(i => buy("uClickDamage")));
+            Assert.Equal(new ulong[] { 100, 100, 100, 100, 100, 0 }, Enumerable.Range(0, 6).Select(i => buy("uBulletSpeed")));
             Assert.Equal(3.09f, hq.bulletSpeed, 3);
-            Assert.Equal(0ul, buy(25, 105));
+            Assert.Equal(new ulong[] { 500, 1000 }, Enumerable.Range(0, 2).Select(i => buy("uBulletDamage")));
+            Assert.Equal(0ul, buy("uRepair"));
+            hq.health = 1;
+            Assert.Equal(25ul, buy("uRepair"));
         });
 
         [Fact]
