@@ -114,6 +114,7 @@ namespace OffenseDefense.Tests
             }
             Assert.Equal(100000ul - 20 - 100 - 250 - 1500 - 1000 - 10000, s.money);
 
+            // A mine again: over the first mine, over an enemy, then short of its 20.
             Play.Click(s, 321, 430);
             Play.Click(s, 45, 105);
             Play.Spawn<Farmer>(s, 500, 300);

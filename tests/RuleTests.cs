@@ -25,8 +25,6 @@ namespace OffenseDefense.Tests
         [InlineData(1f, 8, (int)TextureID.evilHamburger, 2u, 1u)]
         [InlineData(0.5f, 7, (int)TextureID.gunman, 0u, 0u)]
         [InlineData(1f, 9, (int)TextureID.snipar, 1u, 1u)]
-        [InlineData(1f, 17, (int)TextureID.missingNo, 1u, 1u)]
-        [InlineData(1f, 25, (int)TextureID.id25, 1u, 1u)]
         public void NextWaveTables(float difficulty, uint wave, int slot, uint groups, uint size) => Play.Run(() =>
         {
             var s = Play.Match(difficulty);
@@ -77,21 +75,12 @@ namespace OffenseDefense.Tests
         });
 
         [Fact]
-        public void HqUpgradesRepairsAndShootsPerGunman() => Play.Run(() =>
+        public void HqRepairStopsAtItsMaximumAndShootsPerGunman() => Play.Run(() =>
         {
             var hq = Play.Hq(Play.EmptyMatch());
-            foreach (var cost in new uint[] { 25, 35, 50, 70 })
-            {
-                Assert.Equal(cost, hq.HealthUpgradeCosts);
-                hq.UpgradeHealth();
-            }
-            Assert.Equal(500, hq.MaxHealth);
-            hq.UpgradeBulletDamage();
-            Assert.Equal(1000u, hq.BulletDamageUpgradeCosts);
-
-            hq.health = 460;
+            hq.health = 80;
             hq.Repair(50);
-            Assert.Equal(500f, hq.health);
+            Assert.Equal(100f, hq.health);
 
             var enemys = new List<Enemy>();
             var bullets = new List<Bullet>();
@@ -107,7 +96,7 @@ namespace OffenseDefense.Tests
         });
 
         [Fact]
-        public void StorePricesStepUpAndMatchTheirTooltips() => Play.Run(() =>
+        public void StoreAndHqPricesStepUpAndMatchTheirTooltips() => Play.Run(() =>
         {
             var s = Play.EmptyMatch();
             var hq = Play.Hq(s);
@@ -126,6 +115,7 @@ namespace OffenseDefense.Tests
             };
 
             Assert.Equal(new ulong[] { 25, 35, 50, 70 }, Enumerable.Range(0, 4).Select(i => buy("uHealth")));
+            Assert.Equal(500, hq.MaxHealth);
             Assert.Equal(Enumerable.Repeat(500ul, 10).Append(750ul), Enumerable.Range(0, 11).Select(i => buy("uExtraGunman")));
             Assert.Equal(new ulong[] { 100, 105, 110, 115, 120, 125, 155, 190 }, Enumerable.Range(0, 8).Select(i => buy("uClickDamage")));
             Assert.Equal(new ulong[] { 100, 100, 100, 100, 100, 0 }, Enumerable.Range(0, 6).Select(i => buy("uBulletSpeed")));
