@@ -37,9 +37,8 @@ namespace OffenseDefense
         public bool Update(float deltaTime)
         {
             if (time >= DEATH_TIME) return true;
-            // Alpha is the negated fraction cast to byte, so the value written depends on how that
-            // unchecked cast wraps, not on a plain 0 to 255 fade.
-            clr.A = (byte)(-(time / DEATH_TIME) * 255);
+            // Alpha fades from 255 to 0 as time goes from 0 to DEATH_TIME.
+            clr.A = (byte)((1 - time / DEATH_TIME) * 255);
             time += deltaTime;
             return false;
         }

@@ -90,9 +90,14 @@ namespace OffenseDefense.Tests
 
             Assert.Empty(Play.Enemies(s));
             Assert.Equal(1000ul + farmer.Money, s.money);
-            Assert.Single(Play.Get<List<DeathShadow>>(s, "deathShadows"));
+            var shadow = Assert.Single(Play.Get<List<DeathShadow>>(s, "deathShadows"));
             var balloon = Assert.Single(Play.Get<List<TextBalloon>>(s, "balloons"));
             Assert.Equal("+ 15", Play.Get<string>(balloon, "text"));
+            // The shadow fades from opaque to clear.
+            Assert.Equal(254, Play.Get<Color>(shadow, "clr").A);
+            Play.Step(s, 1000);
+            Play.Step(s, 1);
+            Assert.Equal(127, Play.Get<Color>(shadow, "clr").A);
         });
 
         [Fact]
