@@ -191,7 +191,8 @@ namespace OffenseDefense
             //farmer - time is everything
             uint farmerWave = wave;
             // With difficulty 1 the threshold is 16. Before it, wave w gives 2w+1 farmer groups of
-            // 3+w/2 (wave 4: 9 groups of 5). After it, both counts shrink as the waves go on.
+            // 3+w/2 (wave 4: 9 groups of 5). From it on, both counts shrink as the waves go on:
+            // the groups from twice the threshold plus one, by two a wave.
             if (wave < (uint)(18F - difficulty * 2F))
             {
                 enemyGroupsToSpawn[0] = (uint)(farmerWave * 2) + 1;
@@ -202,7 +203,7 @@ namespace OffenseDefense
                 farmerWave = wave - (uint)(18F - difficulty * 2F);
                 // Computed as a signed long so the subtraction can fall below zero. The result is
                 // only stored when it stays positive, and the farmer count is left at 0 otherwise.
-                long es = wave * 2 + 1 - ((int)farmerWave * 2); 
+                long es = wave * 2 + 1 - ((int)farmerWave * 4); 
                 if (es > 0)
                 {
                     enemyGroupsToSpawn[0] = (uint)es;

@@ -14,7 +14,7 @@ namespace OffenseDefense.Tests
     {
         [Theory]
         [InlineData(1f, 4, (int)TextureID.farmer, 9u, 5u)]
-        [InlineData(1f, 20, (int)TextureID.farmer, 33u, 1u)]
+        [InlineData(1f, 20, (int)TextureID.farmer, 25u, 1u)]
         [InlineData(2f, 14, (int)TextureID.farmer, 58u, 6u)]
         [InlineData(1f, 2, (int)TextureID.bowman, 2u, 2u)]
         [InlineData(1f, 21, (int)TextureID.bowman, 40u, 7u)]
