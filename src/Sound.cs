@@ -79,14 +79,11 @@ namespace OffenseDefense
             // A muted call creates no instance, so nothing plays later even after unmuting.
             if (!Muted)
             {
-                // A new instance each call lets the same effect overlap itself. An unknown name
-                // throws KeyNotFoundException.
-                SoundEffectInstance sound = SoundManager.GetInstance(name).Sound.CreateInstance();
-                sound.Pan = (pan);
-                sound.Pitch = (pitch);
+                // The effect's own Play takes a pooled instance, which is reused once it stops and
+                // still lets the same effect overlap itself. An unknown name throws
+                // KeyNotFoundException.
                 // Volume is fixed at 0.8 whatever the caller passes.
-                sound.Volume = 0.8f;
-                sound.Play();
+                SoundManager.GetInstance(name).Sound.Play(0.8f, pitch, pan);
             }
         }
 

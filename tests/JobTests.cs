@@ -76,6 +76,10 @@ namespace OffenseDefense.Tests
             Assert.True(hq.health < health);
             var bar = Play.Get<Rectangle>(Play.Get<HealthBar>(s, "hqHealth"), "rect");
             Assert.Equal((int)(hq.health * (510 / 100f)), bar.Width);
+
+            // More attack sounds in one frame than can play at once: the rest are left out.
+            for (int i = 0; i < 300; i++)
+                Sound.PlayRandom(bowman.AttackSoundEffect);
         });
 
         [Fact]
