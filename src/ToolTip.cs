@@ -44,7 +44,7 @@ namespace OffenseDefense
 
 					// 450 matches Main.ScreenHeight; a box that would run past the bottom is
 					// placed above the cursor instead.
-					if (value.Y + tex.Height <= 450) //down
+					if (value.Y + 5 + tex.Height <= 450) //down
 						pos.Y = (value.Y + 5);
 					else
 						pos.Y = (value.Y - tex.Height);
@@ -99,6 +99,9 @@ namespace OffenseDefense
 			if (length > maxLength)
 				maxLength = length;
 			// Example with defaults: "ab\ncd" gives maxLength 3 and 2 lines, so 43 x 40 pixels.
+			// The texture of the old text is released first.
+			if (tex != null)
+				tex.Dispose();
 			tex = Sprite.GenerateRectangle((widthPerLetter * maxLength) + 10, (height * lines) + 4, color, borderColor, 2, dev);
 		}
 

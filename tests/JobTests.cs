@@ -29,6 +29,14 @@ namespace OffenseDefense.Tests
             var tip = Play.Get<ToolTip>(game, "difftt");
             Assert.True(tip.draw);
             Assert.Equal(buttons[4].toolTipText, Play.Get<string>(tip, "text"));
+
+            // A box that would reach past the bottom goes above the cursor; the old text's box is released.
+            var box = Play.Get<Texture2D>(tip, "tex");
+            tip.Position = new Vector2(300, 450 - box.Height - 3);
+            Assert.Equal(450 - box.Height * 2 - 3, Play.Get<Vector2>(tip, "pos").Y);
+            Mouse.SetPosition(300, 160 + 30 * 5 + 10);
+            game.RunOneFrame();
+            Assert.True(box.IsDisposed);
         });
 
         [Fact]
