@@ -36,6 +36,7 @@ namespace OffenseDefense
 		KeyPressed fullscreenKey = new KeyPressed();
 		KeyPressed muteKey = new KeyPressed();
 		KeyPressed pauseKey = new KeyPressed();
+		KeyPressed screenshotKey = new KeyPressed();
 		byte lastScreenShotTaken = 0;
 		SpawnSystem system;
 		bool isSelectingDifficulty = true;
@@ -152,8 +153,8 @@ namespace OffenseDefense
 			if (state.IsKeyDown(Keys.Escape))
 				Exit();
 
-			// No edge detection, so holding F2 saves a screenshot every frame.
-			if (state.IsKeyDown(Keys.F2))
+			// One screenshot per press of F2, however long it is held.
+			if (screenshotKey.Pressed(state.IsKeyDown(Keys.F2)))
 				TakeScreenshot(gameTime.ElapsedGameTime.Ticks);
 
 			// KeyPressed gives a single toggle per key press instead of one every frame.

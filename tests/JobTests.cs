@@ -325,8 +325,13 @@ namespace OffenseDefense.Tests
             if (Directory.Exists("Screenshots"))
                 Directory.Delete("Screenshots", true);
 
+            // Held for two frames, then pressed again.
             Play.Press(Keys.F2);
             game.RunOneFrame();
+            game.RunOneFrame();
+            Play.Press();
+            game.RunOneFrame();
+            Play.Press(Keys.F2);
             game.RunOneFrame();
 
             var shots = Directory.GetFiles("Screenshots", "*.png");
