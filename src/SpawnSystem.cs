@@ -375,11 +375,11 @@ namespace OffenseDefense
             }
 
             mousePos = mouse.ToVector2();
-            // Once the game is over a click exits the process. Otherwise the colour of the
-            // game-over text swings between white and black.
+            // Once the game is over a new click exits the process; a button held from before
+            // does not. Otherwise the colour of the game-over text swings between white and black.
             if (gameOver)
             {
-                if (leftMouseDown)
+                if (lmouse.Pressed(leftMouseDown))
                 {
                     Environment.Exit(0);
                 }

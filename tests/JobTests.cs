@@ -306,11 +306,13 @@ namespace OffenseDefense.Tests
             var s = Play.EmptyMatch();
             Play.Hq(s).health = 1;
             Play.Spawn<Farmer>(s, 625, 200);
-            Play.Step(s, 100);
+            Play.Step(s, 100, left: true);
             Assert.False(Play.Get<bool>(s, "gameOver"));
-            Play.Step(s, 100);
+            Play.Step(s, 100, left: true);
 
             Assert.True(Play.Get<bool>(s, "gameOver"));
+            // A button held since before the fall does not quit.
+            Play.Step(s, 100, left: true);
             Assert.IsNotType<Headquarter>(Play.Buildings(s)[0]);
             var sb = new SpriteBatch(Play.Device);
             sb.Begin();
