@@ -1071,6 +1071,7 @@ namespace OffenseDefense
                             case BuildingAction.SelfDestruct:
                                 b = null;
                                 buildings.RemoveAt(i);
+                                i--;
                                 break;
                             case BuildingAction.BothSelfDestructAndKillEnemy:
                                 e = null;

@@ -224,6 +224,15 @@ namespace OffenseDefense.Tests
             Assert.Empty(Play.Enemies(s));
             Assert.Equal(1015ul, s.money);
 
+            // Two mines under one snipar both go off in the same frame.
+            s = Play.EmptyMatch();
+            Play.Build<Mine>(s, 100, 200);
+            Play.Build<Mine>(s, 108, 200);
+            Play.Spawn<Snipar>(s, 95, 195);
+            Play.Step(s, 1);
+            Assert.Single(Play.Buildings(s));
+            Assert.Empty(Play.Enemies(s));
+
             s = Play.EmptyMatch();
             var juice = Play.Build<SatanJuice>(s, 100, 200);
             var burger = Play.Spawn<EvilHamburger>(s, 90, 200);
