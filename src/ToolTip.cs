@@ -98,10 +98,10 @@ namespace OffenseDefense
 			}
 			if (length > maxLength)
 				maxLength = length;
-			// Example with defaults: "ab\ncd" gives maxLength 3 and 2 lines, so 43 x 40 pixels.
 			// The texture of the old text is released first.
 			if (tex != null)
 				tex.Dispose();
+			// Example with defaults: "ab\ncd" gives maxLength 3 and 2 lines, so 43 x 40 pixels.
 			tex = Sprite.GenerateRectangle((widthPerLetter * maxLength) + 10, (height * lines) + 4, color, borderColor, 2, dev);
 		}
 
