@@ -22,12 +22,12 @@ namespace OffenseDefense
             public Vector2 titlePos;
             public Vector2 descriptionPos;
 
-            public Achievement(string titol, string duscription, Color bordr, Color titolClr, Color innerColor)
+            public Achievement(string title, string description, Color border, Color titleColor, Color innerColor)
             {
-                title = titol;
-                description = duscription;
-                border = bordr;
-                titleColor = titolClr;
+                this.title = title;
+                this.description = description;
+                this.border = border;
+                this.titleColor = titleColor;
                 inner = innerColor;
             }
         }

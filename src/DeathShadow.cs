@@ -24,10 +24,10 @@ namespace OffenseDefense
             tex = Sprite.GenerateDeathShadow(oldTex);
         }
         
-        public DeathShadow(Vector2 position, Color[] clr, int width, int height, GraphicsDevice dev)
+        public DeathShadow(Vector2 position, Color[] pixels, int width, int height, GraphicsDevice dev)
         {
             pos = position;
-            tex = Sprite.GenerateDeathShadow(clr, width, height, dev);
+            tex = Sprite.GenerateDeathShadow(pixels, width, height, dev);
         }
 
         /// <summary>

@@ -43,8 +43,8 @@ namespace OffenseDefense
             get { return "lasershoot2"; }
         }
 
-        public PlutoniumShooter(Dimension2D sheep, Vector2 dog)
-            : base(sheep, dog)
+        public PlutoniumShooter(Dimension2D dim, Vector2 pos)
+            : base(dim, pos)
         {
             health = 1500f;
         }

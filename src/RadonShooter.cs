@@ -45,8 +45,8 @@ namespace OffenseDefense
             get { return "lasershoot2"; }
         }
 
-        public RadonShooter(Dimension2D herp, Vector2 pos)
-            : base(herp, pos)
+        public RadonShooter(Dimension2D dim, Vector2 pos)
+            : base(dim, pos)
         {
             health = 250f;
         }

@@ -44,8 +44,8 @@ namespace OffenseDefense
             get { return "lasershoot1"; }
         }
 
-        public UraniumShooter(Dimension2D derp, Vector2 pos)
-            : base(derp, pos)
+        public UraniumShooter(Dimension2D dim, Vector2 pos)
+            : base(dim, pos)
         {
             health = 500f;
         }
