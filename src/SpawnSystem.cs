@@ -313,8 +313,8 @@ namespace OffenseDefense
                 // Starts from wave 25, but the offset is taken from 20, so wave 25 gives offset 5
                 // and 1 group of 1.
                 farmerWave = wave - 20;
-                enemyGroupsToSpawn[(int)TextureID.id25] = (uint)(1 + (farmerWave / 7));
-                enemyGroupsNumParticipators[(int)TextureID.id25] = (uint)(1 + (farmerWave / 10));
+                enemyGroupsToSpawn[(int)TextureID.mercy] = (uint)(1 + (farmerWave / 7));
+                enemyGroupsNumParticipators[(int)TextureID.mercy] = (uint)(1 + (farmerWave / 10));
             }
 
             
@@ -933,7 +933,7 @@ namespace OffenseDefense
                                     case (int)TextureID.bomb:
                                         enemys.Add(new BombMan(size, pos));
                                         break;
-                                    case (int)TextureID.id25:
+                                    case (int)TextureID.mercy:
                                         enemys.Add(new Mercy(size, pos));
                                         break;
                                     case (int)TextureID.cow:

@@ -20,7 +20,7 @@ namespace OffenseDefense
         tower1 = 11,
         uraniumItem = 13,
         rock = 14,
-        id25 = 14,
+        mercy = 14,
         fence = 15,
         mineItem = 16,
         rockItem = 17,
