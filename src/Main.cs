@@ -32,7 +32,7 @@ namespace OffenseDefense
 		/// <summary>
 		/// Destination of the final stretch; it is replaced with the display size in fullscreen.
 		/// </summary>
-		static Rectangle nfDestRect = new Rectangle(0, 0, 800, 450); //NOT FULLSCREEN DEST RECT
+		static Rectangle destRect = new Rectangle(0, 0, ScreenWidth, ScreenHeight);
 		KeyPressed fullscreenKey = new KeyPressed();
 		KeyPressed muteKey = new KeyPressed();
 		KeyPressed pauseKey = new KeyPressed();
@@ -163,9 +163,9 @@ namespace OffenseDefense
 				fullscreen = !fullscreen;
 				graphics.ToggleFullScreen();
 				if (fullscreen)
-					nfDestRect = new Rectangle(0, 0, GraphicsDevice.DisplayMode.Width, GraphicsDevice.DisplayMode.Height);
+					destRect = new Rectangle(0, 0, GraphicsDevice.DisplayMode.Width, GraphicsDevice.DisplayMode.Height);
 				else
-					nfDestRect = new Rectangle(0, 0, ScreenWidth, ScreenHeight);
+					destRect = new Rectangle(0, 0, ScreenWidth, ScreenHeight);
 			}
 
 			if (muteKey.Pressed(state.IsKeyDown(Keys.F3)))
@@ -249,7 +249,7 @@ namespace OffenseDefense
 			GraphicsDevice.SetRenderTarget(null);
 
 			spriteBatch.Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied, SamplerState.PointClamp, null, null);
-				spriteBatch.Draw(renderTarget, nfDestRect, Color.White);
+				spriteBatch.Draw(renderTarget, destRect, Color.White);
 			spriteBatch.End();
 		}
 
