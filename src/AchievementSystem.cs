@@ -70,7 +70,7 @@ namespace OffenseDefense
             //H = 18*l + 4
             aTex = Sprite.GenerateRectangle(11 * longestLine + 10, 18 * lines + 4, a.inner, a.border, 2, dev);
             // Centres the box on an 800 x 450 screen.
-            a.pos = new Vector2(800 / 2 - aTex.Width / 2, 450 / 2 - aTex.Height / 2);
+            a.pos = new Vector2(Main.ScreenWidth / 2 - aTex.Width / 2, Main.ScreenHeight / 2 - aTex.Height / 2);
             a.titlePos = new Vector2(a.pos.X + 4, a.pos.Y + 3);
             // The description starts one 18-pixel text line below the title.
             a.descriptionPos = new Vector2(a.titlePos.X, a.titlePos.Y + 18);

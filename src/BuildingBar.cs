@@ -59,7 +59,7 @@ namespace OffenseDefense
 
         public BuildingBar(GraphicsDevice dev)
         {
-            barTex = Sprite.GenerateRectangle(800, 30, new Color(128, 128, 128, 200), Color.Black, 2, dev);
+            barTex = Sprite.GenerateRectangle(Main.ScreenWidth, 30, new Color(128, 128, 128, 200), Color.Black, 2, dev);
             barPos = new Vector2(0, 420);
             tooltip = new ToolTip();
             // Centres the slots on x = 400, each 28 pixels wide. Six buttons start at 316.

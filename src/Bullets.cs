@@ -64,7 +64,7 @@ namespace OffenseDefense
             e.pos += this.vel * 15;
             // Clamps Y so the whole enemy stays within the 0 to 450 band after the push.
             if (e.pos.Y < 0) { e.pos.Y = 0; }
-            else if (e.pos.Y + e.height > 450) { e.pos.Y = 450 - e.height; }
+            else if (e.pos.Y + e.height > Main.ScreenHeight) { e.pos.Y = Main.ScreenHeight - e.height; }
             return base.AttackEnemy(ref e);
         }
     }

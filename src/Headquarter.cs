@@ -38,7 +38,7 @@ namespace OffenseDefense
         public override Dimension2D Range
         {
             // Wide enough to cover the screen width from the headquarters.
-            get { return new Dimension2D(800 - width, 450); }
+            get { return new Dimension2D(Main.ScreenWidth - width, Main.ScreenHeight); }
         }
 
         public override ushort BulletID

@@ -143,9 +143,8 @@ namespace OffenseDefense
         private void NewHeadquarter()
         {
             var first = new Headquarter(new Dimension2D(160, 450), new Vector2(648, 0));
-            // 800 is the screen width the rest of the class assumes, so the HQ sprite is drawn
-            // against the right edge.
-            hqDrawPos.X = 800 - 160;
+            // The HQ sprite is drawn against the right edge of the screen.
+            hqDrawPos.X = Main.ScreenWidth - 160;
             Reset();
             buildings.Add(first);
             Headquarter.OnHealthChange += Headquarter_OnHealthChange;
@@ -806,7 +805,7 @@ namespace OffenseDefense
                 bBullets[i].Update(msELT);
                 // Bullets fired at buildings move rightward. They are dropped once they are 32
                 // pixels past the right or the top or bottom of the 800x450 field.
-                if (bBullets[i].pos.X - 32 > 800 || bBullets[i].pos.Y - 32 > 450 || bBullets[i].pos.Y + 32 < 0)
+                if (bBullets[i].pos.X - 32 > Main.ScreenWidth || bBullets[i].pos.Y - 32 > Main.ScreenHeight || bBullets[i].pos.Y + 32 < 0)
                 {
                     bBullets.RemoveAt(i);
                     i--;
@@ -852,7 +851,7 @@ namespace OffenseDefense
             {
                 eBullets[i].Update(msELT);
                 // Tower bullets move leftward and are dropped past the left edge instead.
-                if (eBullets[i].pos.X + 32 < 0 || eBullets[i].pos.Y + 32 < 0 || eBullets[i].pos.Y - 32 > 450)
+                if (eBullets[i].pos.X + 32 < 0 || eBullets[i].pos.Y + 32 < 0 || eBullets[i].pos.Y - 32 > Main.ScreenHeight)
                 {
                     eBullets.RemoveAt(i);
                     i--;
@@ -909,7 +908,7 @@ namespace OffenseDefense
                             Dimension2D size = new Dimension2D(textures[i].Width, textures[i].Height);
                             // One random row per group, picked so the whole group stays on screen:
                             // for a 40-pixel-tall sprite, from 20 to 390.
-                            int u = ran.Next(size.Y / 2, 450 - size.Y - (size.Y / 2) + 1);
+                            int u = ran.Next(size.Y / 2, Main.ScreenHeight - size.Y - (size.Y / 2) + 1);
                             for (long o = 0; o < enemyGroupsNumParticipators[i]; o++)
                             {
                                 // Members start off the left edge, about two sprite widths out,

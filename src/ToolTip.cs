@@ -42,9 +42,8 @@ namespace OffenseDefense
 							pos.X = Main.ScreenWidth - tex.Width;
 					}
 
-					// 450 matches Main.ScreenHeight; a box that would run past the bottom is
-					// placed above the cursor instead.
-					if (value.Y + 5 + tex.Height <= 450) //down
+					// A box that would run past the bottom is placed above the cursor instead.
+					if (value.Y + 5 + tex.Height <= Main.ScreenHeight) //down
 						pos.Y = (value.Y + 5);
 					else
 						pos.Y = (value.Y - tex.Height);
