@@ -9,7 +9,7 @@ namespace OffenseDefense
 {
     class AlienCow : AnimatedEnemy
     {
-        public override ushort ID { get { return 18; } }
+        public override ushort ID { get { return (ushort)TextureID.cow; } }
 
         public override float Damage { get { return 7.5f; } }
         public override float StartingHealth { get { return 50f; } }

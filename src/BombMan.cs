@@ -9,7 +9,7 @@ namespace OffenseDefense
 {
     class BombMan : AnimatedEnemy
     {
-        public override ushort ID { get { return 10; } }
+        public override ushort ID { get { return (ushort)TextureID.bomb; } }
 
         public override float Damage { get { return 100f; } }
         public override float StartingHealth { get { return 30f; } }

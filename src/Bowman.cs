@@ -12,7 +12,7 @@ namespace OffenseDefense
     /// </summary>
     class Bowman : AnimatedEnemy
     {
-        public override ushort ID { get { return 3; } }
+        public override ushort ID { get { return (ushort)TextureID.bowman; } }
 
         public override float Damage { get { return 2.5f; } }
         public override float StartingHealth { get { return 12f; } }
@@ -28,7 +28,7 @@ namespace OffenseDefense
         /// 311 ms.
         /// </summary>
         public override float? BulletSpeed { get { return 0.18f; } }
-        public override ushort? BulletTextureID { get { return 4; } }
+        public override ushort? BulletTextureID { get { return (ushort)TextureID.arrow; } }
         public override string AttackSoundEffect { get { return "bow1"; } }
         protected override float FrameTime { get { return 400; } }
 

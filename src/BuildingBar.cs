@@ -48,12 +48,12 @@ namespace OffenseDefense
         /// </summary>
         public Property[] buildings =
         {
-            new Property(7, 20, "Mine\nIt's a mine! >:D", 16),
-            new Property(9, 100, "Satan Juice\nSatan juice isn't just some marketing name for some healthy\norange juice... It works like lava!", -1),
-            new Property(15, 250, "Rock\nRocks are a very efficient debris. They cost little, they are heavy,\nwhich makes it hard to move them away...\nThat's why the cost that much.", 17),
-            new Property(11, 1500, "Uranium shooter\nSome radioactive waste uranium is great for shooting!\nIt's cheap too!\nUnfortunatly, the uranium is heavy,\nso it doesn't reach very far but it does deal much damage!", 13),
-            new Property(21, 1000, "Radon Shooter \"Puncher\"\nThis building shoots very special bullets...\nThey push back enemys!\nRadon is pretty unstable thought. Use with care!", 23),
-            new Property(25, 10000, "Plutonium Rocket Launcher\nDon't mess with THIS.", 26)
+            new Property((ushort)TextureID.mine, 20, "Mine\nIt's a mine! >:D", (int)TextureID.mineItem),
+            new Property((ushort)TextureID.juice, 100, "Satan Juice\nSatan juice isn't just some marketing name for some healthy\norange juice... It works like lava!", -1),
+            new Property((ushort)TextureID.fence, 250, "Rock\nRocks are a very efficient debris. They cost little, they are heavy,\nwhich makes it hard to move them away...\nThat's why the cost that much.", (int)TextureID.rockItem),
+            new Property((ushort)TextureID.tower1, 1500, "Uranium shooter\nSome radioactive waste uranium is great for shooting!\nIt's cheap too!\nUnfortunatly, the uranium is heavy,\nso it doesn't reach very far but it does deal much damage!", (int)TextureID.uraniumItem),
+            new Property((ushort)TextureID.tower2, 1000, "Radon Shooter \"Puncher\"\nThis building shoots very special bullets...\nThey push back enemys!\nRadon is pretty unstable thought. Use with care!", (int)TextureID.radonItem),
+            new Property((ushort)TextureID.tower3, 10000, "Plutonium Rocket Launcher\nDon't mess with THIS.", (int)TextureID.plutoniumItem)
         };
         ToolTip tooltip;
 

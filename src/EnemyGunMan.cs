@@ -12,7 +12,7 @@ namespace OffenseDefense
     /// </summary>
     class EnemyGunMan : AnimatedEnemy
     {
-        public override ushort ID { get { return 19; } }
+        public override ushort ID { get { return (ushort)TextureID.gunman; } }
 
         public override float Damage { get { return 5f; } }
         public override float StartingHealth { get { return 50f; } }

@@ -13,7 +13,7 @@ namespace OffenseDefense
     /// </summary>
     class EvilHamburger : Enemy
     {
-        public override ushort ID { get { return 6; } }
+        public override ushort ID { get { return (ushort)TextureID.evilHamburger; } }
 
         /// <summary>
         /// 50 damage every 1500 ms, roughly 33 damage per second against a building.

@@ -13,7 +13,7 @@ namespace OffenseDefense
     /// </summary>
     class Farmer : AnimatedEnemy
     {
-        public override ushort ID { get { return 0; } }
+        public override ushort ID { get { return (ushort)TextureID.farmer; } }
 
         public override float Damage { get { return 1.1f; } }
         public override float StartingHealth { get { return 10f; } }

@@ -32,7 +32,7 @@ namespace OffenseDefense
 
         public override ushort ID
         {
-            get { return 1; }
+            get { return (ushort)TextureID.hq; }
         }
 
         public override Dimension2D Range
@@ -43,7 +43,7 @@ namespace OffenseDefense
 
         public override ushort BulletID
         {
-            get { return 4; }
+            get { return (ushort)TextureID.arrow; }
         }
 
         public override float BulletDamage

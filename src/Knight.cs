@@ -13,7 +13,7 @@ namespace OffenseDefense
     /// </summary>
     class Knight : AnimatedEnemy
     {
-        public override ushort ID { get { return 5; } }
+        public override ushort ID { get { return (ushort)TextureID.knight; } }
 
         public override float Damage { get { return 3.5f; } }
         public override float StartingHealth { get { return 20f; } }

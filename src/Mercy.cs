@@ -12,7 +12,7 @@ namespace OffenseDefense
     /// </summary>
     class Mercy : Enemy
     {
-        public override ushort ID { get { return 14; } }
+        public override ushort ID { get { return (ushort)TextureID.mercy; } }
 
         public override float Damage { get { return 1000; } }
         public override float StartingHealth { get { return 26000; } }

@@ -6,7 +6,7 @@ namespace OffenseDefense
 
         public override ushort ID
         {
-            get { return 7; }
+            get { return (ushort)TextureID.mine; }
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace OffenseDefense
     /// </summary>
     class Missingno : Enemy
     {
-        public override ushort ID { get { return 8; } }
+        public override ushort ID { get { return (ushort)TextureID.missingNo; } }
 
         public override float Damage { get { return 1000f; } }
         public override float StartingHealth { get { return 25000; } }

@@ -10,7 +10,7 @@ namespace OffenseDefense
     {
         public override ushort ID
         {
-            get { return 25; }
+            get { return (ushort)TextureID.tower3; }
         }
 
         public override Dimension2D Range
@@ -30,7 +30,7 @@ namespace OffenseDefense
 
         public override ushort BulletID
         {
-            get { return 24; }
+            get { return (ushort)TextureID.rocket; }
         }
 
         public override float BulletSpeed

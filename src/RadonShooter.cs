@@ -12,7 +12,7 @@ namespace OffenseDefense
     {
         public override ushort ID
         {
-            get { return 21; }
+            get { return (ushort)TextureID.tower2; }
         }
 
         public override Dimension2D Range

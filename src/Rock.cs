@@ -7,7 +7,7 @@ namespace OffenseDefense
     {
         public override ushort ID
         {
-            get { return 15; }
+            get { return (ushort)TextureID.fence; }
         }
 
         public Rock(Dimension2D dim, Microsoft.Xna.Framework.Vector2 pos)

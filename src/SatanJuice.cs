@@ -10,7 +10,7 @@ namespace OffenseDefense
 
         public override ushort ID
         {
-            get { return 9; }
+            get { return (ushort)TextureID.juice; }
         }
 
         public override bool Invisible

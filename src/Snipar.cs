@@ -12,7 +12,7 @@ namespace OffenseDefense
     /// </summary>
     class Snipar : AnimatedEnemy
     {
-        public override ushort ID { get { return 27; } }
+        public override ushort ID { get { return (ushort)TextureID.snipar; } }
 
         public override float Damage { get { return 30f; } } // HEAD SHOT
         public override float StartingHealth { get { return 100f; } }

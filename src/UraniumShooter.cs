@@ -11,7 +11,7 @@ namespace OffenseDefense
     {
         public override ushort ID
         {
-            get { return 11; }
+            get { return (ushort)TextureID.tower1; }
         }
 
         public override Dimension2D Range
