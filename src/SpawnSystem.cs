@@ -194,8 +194,8 @@ namespace OffenseDefense
             // the groups from twice the threshold plus one, by two a wave.
             if (wave < (uint)(18F - difficulty * 2F))
             {
-                enemyGroupsToSpawn[0] = (uint)(farmerWave * 2) + 1;
-                enemyGroupsNumParticipators[0] = (uint)(3 + farmerWave / 2);
+                enemyGroupsToSpawn[0] = farmerWave * 2 + 1;
+                enemyGroupsNumParticipators[0] = 3 + farmerWave / 2;
             }
             else
             {
@@ -225,7 +225,7 @@ namespace OffenseDefense
                     // 20. From wave 21 on they are held at 40 groups of 7.
                     farmerWave = wave - 1;//fluff reuse
                     enemyGroupsToSpawn[(int)TextureID.bowman] = farmerWave * 2;
-                    enemyGroupsNumParticipators[(int)TextureID.bowman] = (uint)(2 + farmerWave / 5);
+                    enemyGroupsNumParticipators[(int)TextureID.bowman] = 2 + farmerWave / 5;
                 }
             }
             else
@@ -242,7 +242,7 @@ namespace OffenseDefense
                 // Float maths truncated on the cast. Wave 4 gives 2 knight groups; wave 7 gives 7.
                 // Cows get their first groups here even before they have their own block.
                 enemyGroupsToSpawn[(int)TextureID.knight] = (uint)(1 + farmerWave * 1.5F);
-                enemyGroupsNumParticipators[(int)TextureID.knight] = (uint)(1 + farmerWave / 3);
+                enemyGroupsNumParticipators[(int)TextureID.knight] = 1 + farmerWave / 3;
                 enemyGroupsToSpawn[(int)TextureID.cow] = (uint)(1 + farmerWave * 0.8F);
             }
 
@@ -253,7 +253,7 @@ namespace OffenseDefense
                 farmerWave = wave - 5;
                 // Integer division: wave 6 gives 1 bomb group, wave 9 gives 3.
                 enemyGroupsToSpawn[(int)TextureID.bomb] = 1 + farmerWave / 2;
-                enemyGroupsNumParticipators[(int)TextureID.bomb] = (uint)(1 + farmerWave / 5);
+                enemyGroupsNumParticipators[(int)TextureID.bomb] = 1 + farmerWave / 5;
             }
 
 
@@ -263,7 +263,7 @@ namespace OffenseDefense
                 // Starts from wave 8, but the offset is taken from 6, so the first hamburger wave
                 // already has 2 groups.
                 farmerWave = wave - 6;
-                enemyGroupsToSpawn[(int)TextureID.evilHamburger] = (uint)(1 + farmerWave / 2);
+                enemyGroupsToSpawn[(int)TextureID.evilHamburger] = 1 + farmerWave / 2;
             }
 
 
@@ -272,8 +272,8 @@ namespace OffenseDefense
             {
                 farmerWave = wave - 7;
                 // Starts from wave 7 with offset 0, so the first gunman wave has 1 group of 1.
-                enemyGroupsToSpawn[(int)TextureID.gunman] = 1 + (uint)((float)farmerWave / 1.6F);
-                enemyGroupsNumParticipators[(int)TextureID.gunman] = 1 + (uint)((float)farmerWave / 3F);
+                enemyGroupsToSpawn[(int)TextureID.gunman] = 1 + (uint)(farmerWave / 1.6F);
+                enemyGroupsNumParticipators[(int)TextureID.gunman] = 1 + (uint)(farmerWave / 3F);
             }
 
 
@@ -281,8 +281,8 @@ namespace OffenseDefense
             if (wave > 8)
             {
                 farmerWave = wave - 8;
-                enemyGroupsToSpawn[(int)TextureID.snipar] = 1 + (uint)((float)farmerWave / 1.9F);
-                enemyGroupsNumParticipators[(int)TextureID.snipar] = 1 + (uint)((float)farmerWave / 4.25F);
+                enemyGroupsToSpawn[(int)TextureID.snipar] = 1 + (uint)(farmerWave / 1.9F);
+                enemyGroupsNumParticipators[(int)TextureID.snipar] = 1 + (uint)(farmerWave / 4.25F);
             }
 
 
@@ -301,8 +301,8 @@ namespace OffenseDefense
             if(wave > 16)
             {
                 farmerWave = wave - 16;
-                enemyGroupsToSpawn[(int)TextureID.missingNo] = (uint)(1 + (farmerWave / 6));
-                enemyGroupsNumParticipators[(int)TextureID.missingNo] = (uint)(1 + (farmerWave / 12));
+                enemyGroupsToSpawn[(int)TextureID.missingNo] = 1 + (farmerWave / 6);
+                enemyGroupsNumParticipators[(int)TextureID.missingNo] = 1 + (farmerWave / 12);
             }
 
 
@@ -312,8 +312,8 @@ namespace OffenseDefense
                 // Starts from wave 25, but the offset is taken from 20, so wave 25 gives offset 5
                 // and 1 group of 1.
                 farmerWave = wave - 20;
-                enemyGroupsToSpawn[(int)TextureID.mercy] = (uint)(1 + (farmerWave / 7));
-                enemyGroupsNumParticipators[(int)TextureID.mercy] = (uint)(1 + (farmerWave / 10));
+                enemyGroupsToSpawn[(int)TextureID.mercy] = 1 + (farmerWave / 7);
+                enemyGroupsNumParticipators[(int)TextureID.mercy] = 1 + (farmerWave / 10);
             }
 
             
@@ -384,20 +384,20 @@ namespace OffenseDefense
                 }
                 // A random factor from 0.1 to 1.0 in steps of 0.1, so the colour fades at an
                 // uneven rate.
-                float se = (float)(this.ran.Next(1, 11) / 10F);
+                float se = this.ran.Next(1, 11) / 10F;
                 // Fading down drops R, then B, then G to 0, each only after the one before has
                 // reached 0. Fading up raises R, G, then B to 255. The flag flips at each end.
                 if (changeGameOverColor)
                 {
-                    float n = (float)gameOverColor.R - (msELT * se);
+                    float n = gameOverColor.R - (msELT * se);
                     if(n <= 0F)
                     {
                         gameOverColor.R = 0;
-                        n = (float)gameOverColor.B - (msELT * se);
+                        n = gameOverColor.B - (msELT * se);
                         if (n <= 0F)
                         {
                             gameOverColor.B = 0;
-                            n = (float)gameOverColor.G - (msELT * se);
+                            n = gameOverColor.G - (msELT * se);
                             if (n <= 0F)
                             {
                                 gameOverColor.G = 0;
@@ -420,15 +420,15 @@ namespace OffenseDefense
                 }
                 else
                 {
-                    float n = (float)gameOverColor.R + (msELT * se);
+                    float n = gameOverColor.R + (msELT * se);
                     if (n >= 255F)
                     {
                         gameOverColor.R = 255;
-                        n = (float)gameOverColor.G + (msELT * se);
+                        n = gameOverColor.G + (msELT * se);
                         if (n >= 255F)
                         {
                             gameOverColor.G = 255;
-                            n = (float)gameOverColor.B + (msELT * se);
+                            n = gameOverColor.B + (msELT * se);
                             if (n >= 255F)
                             {
                                 gameOverColor.B = 255;
@@ -478,7 +478,7 @@ namespace OffenseDefense
                 {
                     // The footprint comes from the building's texture size. It is used for the
                     // overlap test and passed to the new building's constructor.
-                    Dimension2D size = textures[(int)buildingBar.buildings[bbSelectedID].id].ToDimension2D();
+                    Dimension2D size = textures[buildingBar.buildings[bbSelectedID].id].ToDimension2D();
                     // A spot is only valid when the player can pay and the footprint overlaps no
                     // enemy and no building. The red or grey preview colour shows this.
                     bool colOk = money >= buildingBar.buildings[bbSelectedID].cost;
@@ -1007,13 +1007,13 @@ namespace OffenseDefense
                 // Animated enemies use a sprite sheet, so only the current frame's pixels are
                 // copied for the death shadow. This reads texture data back from the GPU each time
                 // an animated enemy dies.
-                Color[] texCol = new Color[textures[(int)e.ID].Width * textures[(int)e.ID].Height];
-                textures[(int)e.ID].GetData<Color>(texCol);
-                deathShadows.Add(new DeathShadow(e.pos, texCol.GetPieceOf(textures[(int)e.ID].Width, ((AnimatedEnemy)e).GetAnimationRectangle()), e.width, e.height, textures[(int)e.ID].GraphicsDevice));
+                Color[] texCol = new Color[textures[e.ID].Width * textures[e.ID].Height];
+                textures[e.ID].GetData<Color>(texCol);
+                deathShadows.Add(new DeathShadow(e.pos, texCol.GetPieceOf(textures[e.ID].Width, ((AnimatedEnemy)e).GetAnimationRectangle()), e.width, e.height, textures[e.ID].GraphicsDevice));
             }
             else
             {
-                deathShadows.Add(new DeathShadow(enemys[n].pos, textures[(int)enemys[n].ID]));
+                deathShadows.Add(new DeathShadow(enemys[n].pos, textures[enemys[n].ID]));
             }
             // A local that hides the field; the field is updated through this.money.
             uint money = (uint)(e.Money * MoneyMultiplier);
@@ -1149,7 +1149,7 @@ namespace OffenseDefense
             {
                 for (int i = 0; i < buildings.Count; i++)
                 {
-                    buildings[i].Draw(textures[(int)buildings[i].ID], sb);
+                    buildings[i].Draw(textures[buildings[i].ID], sb);
                 }
                 for (int i = 0; i < deathShadows.Count; i++)
                 {
@@ -1157,14 +1157,14 @@ namespace OffenseDefense
                 }
                 for (int i = 0; i < enemys.Count; i++)
                 {
-                    enemys[i].Draw(textures[(int)enemys[i].ID], sb);
+                    enemys[i].Draw(textures[enemys[i].ID], sb);
                 }
             }
             else
             {
                 for (int i = 1; i < buildings.Count; i++)
                 {
-                    buildings[i].Draw(textures[(int)buildings[i].ID], sb);
+                    buildings[i].Draw(textures[buildings[i].ID], sb);
                 }
                 for (int i = 0; i < deathShadows.Count; i++)
                 {
@@ -1172,17 +1172,17 @@ namespace OffenseDefense
                 }
                 for (int i = 0; i < enemys.Count; i++)
                 {
-                    enemys[i].Draw(textures[(int)enemys[i].ID], sb);
+                    enemys[i].Draw(textures[enemys[i].ID], sb);
                 }
                 sb.Draw(textures[(int)TextureID.hq], hqDrawPos, null, Color.White, 0F, Vector2.Zero, 2F, SpriteEffects.None, 0F);
             }
             for (int i = 0; i < bBullets.Count; i++)
             {
-                bBullets[i].Draw(textures[(int)bBullets[i].texID], sb);
+                bBullets[i].Draw(textures[bBullets[i].texID], sb);
             }
             for (int i = 0; i < eBullets.Count; i++)
             {
-                eBullets[i].Draw(textures[(int)eBullets[i].texID], sb);
+                eBullets[i].Draw(textures[eBullets[i].texID], sb);
             }
             for (int i = 0; i < balloons.Count; i++)
             {
@@ -1204,7 +1204,7 @@ namespace OffenseDefense
             {
                 if(bbSelectedID != -1)
                 {
-                    sb.Draw(textures[(int)buildingBar.buildings[bbSelectedID].id], mousePos, buildingBuildColor);
+                    sb.Draw(textures[buildingBar.buildings[bbSelectedID].id], mousePos, buildingBuildColor);
                 }
                 if (nextWavePending)
                 {
@@ -1233,7 +1233,7 @@ namespace OffenseDefense
             buildingBar.BeginDraw(sb);
             for (int i = 0; i < buildingBar.buildings.Length; i++)
             {
-                sb.Draw(textures[(int)buildingBar.buildings[i].texID],buildingBar.buildings[i].button.Position, Color.White);
+                sb.Draw(textures[buildingBar.buildings[i].texID],buildingBar.buildings[i].button.Position, Color.White);
             }
             buildingBar.EndDraw(sb, font);
         }

@@ -36,7 +36,7 @@ namespace OffenseDefense
 
 						if (testX >= 0 && testX2 <= Main.ScreenWidth)
 							pos.X = testX;
-						else if (value.X <= (int)Main.ScreenWidth / 2)
+						else if (value.X <= Main.ScreenWidth / 2)
 							pos.X = 0;
 						else
 							pos.X = Main.ScreenWidth - tex.Width;
