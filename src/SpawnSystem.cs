@@ -194,8 +194,8 @@ namespace OffenseDefense
             // the groups from twice the threshold plus one, by two a wave.
             if (wave < (uint)(18F - difficulty * 2F))
             {
-                enemyGroupsToSpawn[0] = farmerWave * 2 + 1;
-                enemyGroupsNumParticipators[0] = 3 + farmerWave / 2;
+                enemyGroupsToSpawn[(int)TextureID.farmer] = farmerWave * 2 + 1;
+                enemyGroupsNumParticipators[(int)TextureID.farmer] = 3 + farmerWave / 2;
             }
             else
             {
@@ -205,13 +205,13 @@ namespace OffenseDefense
                 long es = wave * 2 + 1 - ((int)farmerWave * 4); 
                 if (es > 0)
                 {
-                    enemyGroupsToSpawn[0] = (uint)es;
+                    enemyGroupsToSpawn[(int)TextureID.farmer] = (uint)es;
                 }
                 // When this goes to zero or below the group size keeps its default of 1.
                 es = 3 + farmerWave / 2 - (long)farmerWave * 2;
                 if (es > 0)
                 {
-                    enemyGroupsNumParticipators[0] = (uint)es;
+                    enemyGroupsNumParticipators[(int)TextureID.farmer] = (uint)es;
                 }
             }
 
