@@ -58,8 +58,7 @@ namespace OffenseDefense
         {
             // Returns hit1 to hit3 for "hit"; any other name gives null, and passing null to Play
             // throws.
-            string str = name;
-            switch (str)
+            switch (name)
             {
                 case "hit":
                     return "hit" + ran.Next(1, 4);

@@ -596,8 +596,7 @@ namespace OffenseDefense
                 // enemies have a null BulletTextureID.
                 if (enemys[i].isAttacking)
                 {
-                    int? bulletDif = enemys[i].BulletTextureID;
-                    if (bulletDif == null)
+                    if (enemys[i].BulletTextureID == null)
                     {
                         enemys[i].Update(msELT);
                         bool remNot = false;
@@ -744,8 +743,7 @@ namespace OffenseDefense
                 }
                 else
                 {
-                    int? bulletDif = enemys[i].BulletTextureID;
-                    if (bulletDif == null)
+                    if (enemys[i].BulletTextureID == null)
                     {
                         enemys[i].Update(msELT);
                         Enemy e = enemys[i];
