@@ -38,11 +38,11 @@ namespace OffenseDefense
             if (mow)
             {
                 mow = false;
-                OffenseDefense.Sound.PlayRandom("mooow");
+                Sound.PlayRandom("mooow");
             }
             else
             {
-                OffenseDefense.Sound.PlayRandom("stab");
+                Sound.PlayRandom("stab");
             }
             // Set directly because this override does not call the base attack that normally sets
             // it.

@@ -34,7 +34,7 @@ namespace OffenseDefense
         /// </summary>
         public override EnemyAction AttackBuilding(ref Building b)
         {
-            OffenseDefense.Sound.PlayRandom("kaboom");
+            Sound.PlayRandom("kaboom");
             if (!b.Attack(Damage)) return EnemyAction.Suicide;
             return EnemyAction.BothSuicideAndDestroyBuilding;
         }

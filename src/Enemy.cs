@@ -73,7 +73,7 @@ namespace OffenseDefense
 
         public virtual EnemyAction AttackBuilding(ref Building b)
         {
-            OffenseDefense.Sound.PlayRandom(Sound.SelectRandom("hit"));
+            Sound.PlayRandom(Sound.SelectRandom("hit"));
             if (!b.Attack(Damage)) return EnemyAction.None;
             return EnemyAction.DestroyBuilding;
         }
@@ -83,7 +83,7 @@ namespace OffenseDefense
             color = Color.Red;
             // Damage is scaled by the global multiplier; returns true when health reaches zero or
             // below, meaning the enemy is dead.
-            health -= damage * OffenseDefense.SpawnSystem.EnemyDamageMultiplier;
+            health -= damage * SpawnSystem.EnemyDamageMultiplier;
             return health <= 0;
         }
     }
