@@ -45,26 +45,26 @@ namespace OffenseDefense
         {
             int lines = 2;
             int longestLine = a.title.Length;
-            int tmp = 0;
+            int lineLength = 0;
 
             for (int i = 0; i < a.description.Length; ++i)
             {
                 // The counter is bumped before the newline test, so a line's length includes its
                 // '\n'.
-                ++tmp;
+                ++lineLength;
                 if(a.description[i] == '\n')
                 {
-                    if (tmp > longestLine)
-                        longestLine = tmp;
+                    if (lineLength > longestLine)
+                        longestLine = lineLength;
 
-                    tmp = 0;
+                    lineLength = 0;
                     ++lines;
                 }
             }
 
             // The last line has no trailing newline, so it has to be checked after the loop.
-            if (tmp > longestLine)
-                longestLine = tmp;
+            if (lineLength > longestLine)
+                longestLine = lineLength;
 
             //W = 11*l + 10
             //H = 18*l + 4

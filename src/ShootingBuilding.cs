@@ -72,7 +72,7 @@ namespace OffenseDefense
         /// </summary>
         protected int FindEnemy(ref List<Enemy> enemys)
         {
-            int lowestWid = int.MaxValue;
+            int lowestDistance = int.MaxValue;
             int retVal = -1;
 
             int hr_x = (int)(this.pos.X + Range.X);
@@ -86,10 +86,10 @@ namespace OffenseDefense
             {
                 if (hr_x > enemys[i].pos.X && lr_x < enemys[i].pos.X && hr_y > enemys[i].pos.Y && lr_y < enemys[i].pos.Y)
                 {
-                    int width = (int)(this.pos.X - enemys[i].pos.X);
-                    if (width < lowestWid)
+                    int distance = (int)(this.pos.X - enemys[i].pos.X);
+                    if (distance < lowestDistance)
                     {
-                        lowestWid = width;
+                        lowestDistance = distance;
                         retVal = i;
                     }
                 }
