@@ -384,20 +384,20 @@ namespace OffenseDefense
                 }
                 // A random factor from 0.1 to 1.0 in steps of 0.1, so the colour fades at an
                 // uneven rate.
-                float se = this.ran.Next(1, 11) / 10F;
+                float fadeFactor = this.ran.Next(1, 11) / 10F;
                 // Fading down drops R, then B, then G to 0, each only after the one before has
                 // reached 0. Fading up raises R, G, then B to 255. The flag flips at each end.
                 if (changeGameOverColor)
                 {
-                    float n = gameOverColor.R - (msELT * se);
+                    float n = gameOverColor.R - (msELT * fadeFactor);
                     if(n <= 0F)
                     {
                         gameOverColor.R = 0;
-                        n = gameOverColor.B - (msELT * se);
+                        n = gameOverColor.B - (msELT * fadeFactor);
                         if (n <= 0F)
                         {
                             gameOverColor.B = 0;
-                            n = gameOverColor.G - (msELT * se);
+                            n = gameOverColor.G - (msELT * fadeFactor);
                             if (n <= 0F)
                             {
                                 gameOverColor.G = 0;
@@ -420,15 +420,15 @@ namespace OffenseDefense
                 }
                 else
                 {
-                    float n = gameOverColor.R + (msELT * se);
+                    float n = gameOverColor.R + (msELT * fadeFactor);
                     if (n >= 255F)
                     {
                         gameOverColor.R = 255;
-                        n = gameOverColor.G + (msELT * se);
+                        n = gameOverColor.G + (msELT * fadeFactor);
                         if (n >= 255F)
                         {
                             gameOverColor.G = 255;
-                            n = gameOverColor.B + (msELT * se);
+                            n = gameOverColor.B + (msELT * fadeFactor);
                             if (n >= 255F)
                             {
                                 gameOverColor.B = 255;
@@ -599,13 +599,13 @@ namespace OffenseDefense
                     if (enemys[i].BulletTextureID == null)
                     {
                         enemys[i].Update(msELT);
-                        bool remNot = false;
+                        bool lostTarget = false;
                         // The target index may no longer point at the same building after
                         // removals, or at any building at all. Such an enemy stops attacking and
                         // walks on.
                         if(enemys[i].target >= buildings.Count)
                         {
-                            remNot = true;
+                            lostTarget = true;
                         }
                         else if (enemys[i].pos.X + enemys[i].width == buildings[enemys[i].target].pos.X && enemys[i].pos.Y + enemys[i].height > buildings[enemys[i].target].pos.Y && enemys[i].pos.Y < buildings[enemys[i].target].pos.Y + buildings[enemys[i].target].height)
                         {
@@ -617,24 +617,24 @@ namespace OffenseDefense
                                 enemys[i].lastAttackTime -= enemys[i].AttackInterval;
                                 Building b = buildings[enemys[i].target];
                                 Enemy e = enemys[i];
-                                int itr = e.target;
+                                int targetIndex = e.target;
                                 if (AttackBuilding(ref e, ref b))
                                 {
                                     // A destroyed building at index 0 ends the game. Any other
                                     // destroyed building is removed.
                                     if(b == null)
                                     {
-                                        if(itr == 0)
+                                        if(targetIndex == 0)
                                         {
                                             GameOver();
                                             return;
                                         }
-                                        buildings.RemoveAt(itr);
+                                        buildings.RemoveAt(targetIndex);
                                     }
                                     else
                                     {
-                                        buildings[itr] = b;
-                                        if (itr == 0)
+                                        buildings[targetIndex] = b;
+                                        if (targetIndex == 0)
                                             Headquarter_OnHealthChange();
                                     }
                                     if (e == null)
@@ -649,14 +649,14 @@ namespace OffenseDefense
                                 else
                                 {
                                     enemys[i] = e;
-                                    if (itr == 0)
+                                    if (targetIndex == 0)
                                         Headquarter_OnHealthChange();
                                 }
                             }
                         }
                         else
-                            remNot = true;
-                        if (remNot)
+                            lostTarget = true;
+                        if (lostTarget)
                         {
                             enemys[i].isAttacking = false;
                             // Setting the timer to a full interval means the enemy strikes as soon
@@ -668,10 +668,10 @@ namespace OffenseDefense
                     {
                         Enemy e = enemys[i];
                         e.Update(msELT);
-                        bool doNot = false;
+                        bool lostTarget = false;
                         if (e.target >= buildings.Count)
                         {
-                            doNot = true;
+                            lostTarget = true;
                         }
                         else if ((int)e.pos.X + e.BulletRange.X >= (int)buildings[e.target].pos.X && e.pos.X <= buildings[e.target].pos.X && !buildings[e.target].Invisible)
                         {
@@ -684,41 +684,41 @@ namespace OffenseDefense
                                 Building b = buildings[e.target];
 
                                 // Bullets leave from a quarter of the way down the enemy.
-                                int off1 = (int)(e.pos.Y + e.height / 4);
-                                int off2 = 0, off3 = 0;
+                                int shotY = (int)(e.pos.Y + e.height / 4);
+                                int spreadMin = 0, spreadMax = 0;
 
-                                // off2 and off3 are the bounds of the random vertical spread added
-                                // to the aim point, so that shots land on the building. Above the
-                                // building the spread is pushed downward, below it upward, level
-                                // with it the spread is centred.
-                                if (off1 < b.pos.Y)
+                                // spreadMin and spreadMax are the bounds of the random vertical
+                                // spread added to the aim point, so that shots land on the
+                                // building. Above the building the spread is pushed downward, below
+                                // it upward, level with it the spread is centred.
+                                if (shotY < b.pos.Y)
                                 {
-                                    off2 = (int)b.pos.Y - off1 + 1;
-                                    off3 = e.BulletRange.Y + 1;
+                                    spreadMin = (int)b.pos.Y - shotY + 1;
+                                    spreadMax = e.BulletRange.Y + 1;
                                 }
-                                else if (off1 > b.pos.Y + b.height)
+                                else if (shotY > b.pos.Y + b.height)
                                 {
-                                    off3 = -(off1 - ((int)b.pos.Y + b.height));
-                                    off2 = -e.BulletRange.Y;
+                                    spreadMax = -(shotY - ((int)b.pos.Y + b.height));
+                                    spreadMin = -e.BulletRange.Y;
                                 }
                                 else
                                 {
-                                    off2 = -e.BulletRange.Y / 2;
-                                    off3 = (e.BulletRange.Y / 2) + 1;
+                                    spreadMin = -e.BulletRange.Y / 2;
+                                    spreadMax = (e.BulletRange.Y / 2) + 1;
                                 }
 
                                 // An empty range would make Random.Next throw, so the shot is
                                 // dropped and the enemy looks for a new target.
-                                if (off2 > off3)
+                                if (spreadMin > spreadMax)
                                 {
-                                    doNot = true;
+                                    lostTarget = true;
                                 }
                                 else
                                 {
                                     // The aim point is random within the right quarter of the
                                     // building's width. Ranged enemy shots go into bBullets, the
                                     // list that hits buildings.
-                                    bBullets.Add(new Bullet(e.BulletTextureID.Value, new Vector2(e.pos.X + e.width, off1), new Vector2(b.pos.X + ran.Next(b.width / 4 * 3, b.width + 1), off1 + ran.Next(off2, off3)), (float)e.BulletSpeed, e.Damage));
+                                    bBullets.Add(new Bullet(e.BulletTextureID.Value, new Vector2(e.pos.X + e.width, shotY), new Vector2(b.pos.X + ran.Next(b.width / 4 * 3, b.width + 1), shotY + ran.Next(spreadMin, spreadMax)), (float)e.BulletSpeed, e.Damage));
                                     if (e.AttackSoundEffect != null)
                                     {
                                         Sound.PlayRandom(e.AttackSoundEffect);
@@ -727,8 +727,8 @@ namespace OffenseDefense
                             }
                         }
                         else
-                            doNot = true;
-                        if (doNot)
+                            lostTarget = true;
+                        if (lostTarget)
                         {
                             // When no other target is in range the enemy goes back to walking with
                             // its attack timer at 0.
@@ -890,14 +890,14 @@ namespace OffenseDefense
             // only after every enemy is dead.
             if (!gotoNextWave)
             {
-                bool f = false;
+                bool groupsLeft = false;
                 for (int i = 0; i < enemysSpawnInterval.Length; i++)
                 {
-                    // Types with no interval or no groups left are skipped, so f stays false only
-                    // once every type is spent.
+                    // Types with no interval or no groups left are skipped, so groupsLeft stays
+                    // false only once every type is spent.
                     if (edSpawnTimes[i] != 0 && enemyGroupsToSpawn[i] != 0)
                     {
-                        f = true;
+                        groupsLeft = true;
                         enemysSpawnInterval[i] += msELT;
                         if (enemysSpawnInterval[i] >= edSpawnTimes[i])
                         {
@@ -906,13 +906,13 @@ namespace OffenseDefense
                             Dimension2D size = new Dimension2D(textures[i].Width, textures[i].Height);
                             // One random row per group, picked so the whole group stays on screen:
                             // for a 40-pixel-tall sprite, from 20 to 390.
-                            int u = ran.Next(size.Y / 2, Main.ScreenHeight - size.Y - (size.Y / 2) + 1);
+                            int groupY = ran.Next(size.Y / 2, Main.ScreenHeight - size.Y - (size.Y / 2) + 1);
                             for (long o = 0; o < enemyGroupsNumParticipators[i]; o++)
                             {
                                 // Members start off the left edge, about two sprite widths out,
                                 // with random scatter on both axes. Wider groups also spread
                                 // further left.
-                                Vector2 pos = new Vector2((-size.X << 1) + ran.Next(size.X + 1) - ran.Next((int)enemyGroupsNumParticipators[i] << 1), u + ran.Next((-size.Y / 2), (size.Y / 2) + 1));
+                                Vector2 pos = new Vector2((-size.X << 1) + ran.Next(size.X + 1) - ran.Next((int)enemyGroupsNumParticipators[i] << 1), groupY + ran.Next((-size.Y / 2), (size.Y / 2) + 1));
                                 switch (i)
                                 {
                                     case (int)TextureID.bowman:
@@ -952,7 +952,7 @@ namespace OffenseDefense
                         }
                     }
                 }
-                if (!f)
+                if (!groupsLeft)
                 {
                     gotoNextWave = true;
                 }
@@ -1034,10 +1034,10 @@ namespace OffenseDefense
             {
                 if (!buildings[o].Invisible && e.pos.X + e.BulletRange.X > buildings[o].pos.X && e.pos.X < buildings[o].pos.X)
                 {
-                    int off = (int)(e.pos.Y + e.height / 4);
-                    if (off >= buildings[o].pos.Y || (off + e.BulletRange.Y - buildings[o].pos.Y > 0))
+                    int shotY = (int)(e.pos.Y + e.height / 4);
+                    if (shotY >= buildings[o].pos.Y || (shotY + e.BulletRange.Y - buildings[o].pos.Y > 0))
                     {
-                        if (off <= buildings[o].pos.Y + buildings[o].height || (off - e.BulletRange.Y < (buildings[o].pos.Y + buildings[o].height)))
+                        if (shotY <= buildings[o].pos.Y + buildings[o].height || (shotY - e.BulletRange.Y < (buildings[o].pos.Y + buildings[o].height)))
                         {
                             e.target = o;
                             return true;
