@@ -30,8 +30,8 @@ namespace OffenseDefense
 
             // Speed falls off with age: about 0.52 pixels per frame at the start, and close to
             // zero near 875 ms.
-            float targY = (875 - lifeTime) / 854f;
-            pos.Y -= targY * targY / 2;
+            float speed = (875 - lifeTime) / 854f;
+            pos.Y -= speed * speed / 2;
 
             return false;
         }
